@@ -1,0 +1,55 @@
+using System.Collections;
+using UnityEngine;
+
+
+/// <summary>
+/// Spawns at most one hawk at a time, checking every 10 to 12 seconds.
+/// </summary>
+public class GaviaoSpawner : MonoBehaviour
+{
+    public GameObject gaviao;
+    public Transform player;
+    public float posicaoInicialInimigoEsquerda = -10f;
+    public float posicaoInicialInimigoDireita = 10f;
+    private Vector3 startPos;
+    private GameObject inimigoAtual;
+
+
+    private void Start()
+    {
+        StartCoroutine(RelocarInimigos());
+    }
+
+    
+
+    IEnumerator RelocarInimigos()
+    {
+        while (true)
+        {
+            yield return new WaitForSeconds(Random.Range(10f, 12f));
+
+            // A destroyed hawk reads as null, which makes room for the next one.
+            if (inimigoAtual == null)
+            {
+                // Height is within 3 units above or below the spawner.
+                float y = Random.Range(-3f + transform.position.y, 3f +transform.position.y);
+             
+                // The integer overload returns 0, 1 or 2, so the left side wins about two times in
+                // three.
+                float x = Random.Range(0,3);
+                float x1= 0f;
+                
+                if (x <= 1)
+                {
+                    x1 = posicaoInicialInimigoEsquerda;
+                }
+                else
+                {
+                    x1 = posicaoInicialInimigoDireita;
+                }
+                startPos = new Vector3(x1, y, 0);
+                inimigoAtual = Instantiate(gaviao, startPos, Quaternion.identity);
+            }
+        }
+    }
+}
