@@ -17,8 +17,9 @@ namespace UnityEngine
         {
             Input.Hold(held);
             Time.frameCount++;
-            Time.now += Time.deltaTime;
-            Time.unscaled += Time.fixedDeltaTime;
+            // Kept in double steps of 0.02, so long runs do not drift from the waits.
+            Time.now += 0.02 * Time.timeScale;
+            Time.unscaled += 0.02;
             foreach (MonoBehaviour behaviour in Running().Where(b => !b.started))
             {
                 behaviour.started = true;
