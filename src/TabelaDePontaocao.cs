@@ -24,11 +24,12 @@ public class TabelaDePontaocao : MonoBehaviour
     }
     void Update()
     {
-        // Texts are rewritten every frame from the in-memory list. The file is read only in Start.
+        // Texts are rewritten every frame from the in-memory list. The file is read in Start and
+        // again when resetarRecorde clears it.
         AtualizarPainel();
     }
 
-    void CarregarPontuacoes()
+    public void CarregarPontuacoes()
     {
         if (File.Exists(filePath))
         {

@@ -65,6 +65,7 @@ public class resetarRecorde : MonoBehaviour
         melhoresPontuacoes[1] = 0;
         melhoresPontuacoes[2] = 0;
         SalvarPontuacoes();
+        tabelaDePontuacao.CarregarPontuacoes();
         tabelaDePontuacao.AtualizarPainel();
     }
 
