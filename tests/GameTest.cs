@@ -86,6 +86,18 @@ public abstract class GameTest : IDisposable
         return movimento;
     }
 
+    /// <summary>
+    /// A tagged collider, such as ground, snow or a wall, on layer 8 (the platforms' layer).
+    /// </summary>
+    protected static BoxCollider2D Ground(string tag, float x = 0, float y = 0)
+    {
+        var chao = Add<BoxCollider2D>("Chao");
+        chao.gameObject.tag = tag;
+        chao.gameObject.layer = 8;
+        chao.transform.position = new Vector3(x, y, 0);
+        return chao;
+    }
+
     protected static void Enter(Component target, Component other)
     {
         target.gameObject.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());

@@ -3,13 +3,6 @@ using Xunit;
 
 public class MovementTests : GameTest
 {
-    static BoxCollider2D Ground(string tag)
-    {
-        var chao = Add<BoxCollider2D>("Chao");
-        chao.gameObject.tag = tag;
-        return chao;
-    }
-
     [Fact]
     public void PlayerWalksAndJumpsOnceMoreInTheAirUntilItLands()
     {
