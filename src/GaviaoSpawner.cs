@@ -49,6 +49,11 @@ public class GaviaoSpawner : MonoBehaviour
                 }
                 startPos = new Vector3(x1, y, 0);
                 inimigoAtual = Instantiate(gaviao, startPos, Quaternion.identity);
+                // A prefab cannot hold the scene's player, so each new hawk gets it here.
+                inimigoAtual.GetComponent<Gaviao>().player = player;
+                inimigoAtual.GetComponentInChildren<DetectorGaviao>().player = player;
+                inimigoAtual.GetComponent<ataqueGaviao>().movimentoPlayer = player.GetComponent<movimentoPlayer>();
+                inimigoAtual.GetComponent<ataqueGaviao>().jeff = player.GetComponent<Animator>();
             }
         }
     }

@@ -116,12 +116,16 @@ public class HazardTests : GameTest
     }
 
     [Fact]
-    public void TheSpawnerOnceEnabledKeepsOneHawkAtATimeAtTheLeftOrRightStart()
+    public void TheSpawnerOnceEnabledKeepsOneHawkAtATimeAtTheLeftOrRightStartAndHandsItThePlayer()
     {
         Random.InitState(5);
         var spawner = Add<GaviaoSpawner>("GaviaoSpawner");
         spawner.gaviao = HawkPrefab();
         spawner.player = jeff.transform;
+        // A prefab holds no scene object: the spawner hands the player to each hawk.
+        var preso = spawner.gaviao.GetComponent<ataqueGaviao>();
+        (spawner.gaviao.GetComponent<Gaviao>().player, spawner.gaviao.GetComponentInChildren<DetectorGaviao>().player) = (null, null);
+        (preso.movimentoPlayer, preso.jeff) = (null, null);
         spawner.transform.position = new Vector3(0, 30, 0);
         spawner.enabled = false;
         Host.Run(13);
@@ -138,12 +142,22 @@ public class HazardTests : GameTest
         Assert.Equal(10, Mathf.Abs(gaviao.transform.position.x));
         Assert.InRange(gaviao.transform.position.y, 27, 33);
         Assert.Same(gaviao.transform, Object.FindObjectOfType<DetectorGaviao>().missil);
+        float x = gaviao.transform.position.x;
+        Host.Frame();
+        Assert.NotEqual(x, gaviao.transform.position.x);
         Host.Run(12);
         Assert.Single(Object.FindObjectsOfType<Gaviao>());
 
         Object.Destroy(gaviao.gameObject);
         Host.Run(12.1f);
-        Assert.Single(Object.FindObjectsOfType<Gaviao>());
+        gaviao = Assert.Single(Object.FindObjectsOfType<Gaviao>());
+        Enter(gaviao.gameObject.GetComponentInChildren<DetectorGaviao>(), jeff);
+        Assert.Equal(0, gaviao.movimentoDirecao);
+        Enter(gaviao.GetComponent<ataqueGaviao>(), jeff);
+        Assert.False(jeff.enabled);
+        jeff.transform.position = gaviao.transform.position;
+        Host.Frame();
+        Assert.True(jeff.GetComponent<Animator>().GetBool("pego"));
     }
 
     Gaviao Hawk(float x)
