@@ -118,9 +118,6 @@ public class voltarFinal : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            File.WriteAllText(recordeArquivo, "1000"); // passando pontuação aqui teste
-            Debug.Log("Pontuação definida como 1000.");
-            
             VerificarRecorde();
             ZerarPontuacaoAtual();
             // The fade and panel start only after the file writes, and the load then waits 2 s in

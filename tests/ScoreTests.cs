@@ -167,7 +167,7 @@ public class ScoreTests : GameTest
     }
 
     [Fact]
-    public void TheEndingMergesTheRunThenATouchPutsAThousandThroughTheCheckAndLoadsFase()
+    public void TheEndingMergesTheRunThenATouchMergesTheClimbSinceAndLoadsFase()
     {
         Save("75", "90,70,60");
         var final = Add<voltarFinal>("Final");
@@ -180,8 +180,9 @@ public class ScoreTests : GameTest
         Assert.Equal("90,75,70", File.ReadAllText(Best));
         Assert.Equal("0", File.ReadAllText(Run));
 
+        File.WriteAllText(Run, "80");
         Enter(final, Player());
-        Assert.Equal("1000,90,75", File.ReadAllText(Best));
+        Assert.Equal("90,80,75", File.ReadAllText(Best));
         Assert.Equal("0", File.ReadAllText(Run));
         Assert.True(fade.GetBool("EfeitoFade"));
         Assert.True(final.painel.activeSelf);
