@@ -41,8 +41,8 @@ public class pedraDestroy : MonoBehaviour
         {
             Debug.Log("Colidiu com objeto neve!");
             // Hides the snow object that was hit and brings it back after tempoReaparecimento; the
-            // coroutine runs on this rock, so destroying the rock first leaves the snow hidden.
-            StartCoroutine(ReaparecerObjeto(collision.gameObject));
+            // coroutine runs on the player, so it outlives this rock.
+            player.GetComponent<MonoBehaviour>().StartCoroutine(ReaparecerObjeto(collision.gameObject));
         }
 
         if (collision.gameObject.CompareTag("Player"))   //Vai para o gameover

@@ -91,10 +91,12 @@ public class HazardTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("GameOver"));
         Assert.Equal("GameOver", AskedScene);
 
+        Collide(pedra, neve);
         jeff.transform.position = new Vector3(0, 20, 0);
         Host.Run(7);
         Assert.False(pedra);
         Assert.False(pedras);
+        Assert.True(neve.gameObject.activeSelf);
     }
 
     // The hawk prefab: Gaviao, the grab and MorteGaviao on the body, DetectorGaviao on a child.
