@@ -103,6 +103,7 @@ public class movimentacaoDePersonagem2 : MonoBehaviour
         {
             personagem.AddForce(new Vector2(0, ForcaDoPulo), ForceMode2D.Impulse);
             puloDuplo++; // Termina o ciclo de pulos
+            NoChao = false;
         }
 
 

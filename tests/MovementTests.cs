@@ -104,6 +104,15 @@ public class MovementTests : GameTest
         Host.Frame(KeyCode.Space);
         Assert.Equal(6, corpo.velocity.y);
 
+        Collide(torre, Ground("plataforma"));
+        corpo.velocity = Vector2.zero;
+        Host.Frame();
+        Host.Frame(KeyCode.Space);
+        Assert.Equal(6, corpo.velocity.y);
+        Host.Run(0.2f);
+        Host.Frame(KeyCode.Space);
+        Assert.Equal(6, corpo.velocity.y);
+
         BoxCollider2D liberar = Ground("liberar");
         Enter(torre, liberar);
         Assert.Equal(1, PlayerPrefs.GetInt("detectar"));
