@@ -9,7 +9,7 @@ public class TelaMenu : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space) && !jogoIniciado)
         {
             tela.SetActive(false);
             pause.enabled = true;

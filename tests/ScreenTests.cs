@@ -4,7 +4,7 @@ using Xunit;
 public class ScreenTests : GameTest
 {
     [Fact]
-    public void SpaceLeavesTheTitleAndStartsTheGame()
+    public void SpaceLeavesTheTitleAndStartsTheGameOnce()
     {
         var tela = new GameObject("TelaInicio");
         var pause = Add<PauseMenu>("Pause");
@@ -30,6 +30,10 @@ public class ScreenTests : GameTest
         Time.timeScale = 0;
         Host.Frame();
         Assert.Equal(0, Time.timeScale);
+
+        PlayerPrefs.SetInt("porta", 1);
+        Host.Frame(KeyCode.Space);
+        Assert.Equal(1, PlayerPrefs.GetInt("porta"));
     }
 
     SpawnPoint door;
