@@ -59,17 +59,18 @@ public class PuloParaPlataforma : MonoBehaviour
     
     public void PularPlataforma()
     {
-        // The vector points from the platform to this object, so the impulse scales with distance
-        // and pushes away from it.
-        Vector3 dir = transform.position -  pulo.plataformaMaisProxima.position;
+        // The vector points from this object to the platform, so the impulse scales with distance
+        // and pushes toward it.
+        Vector3 dir = pulo.plataformaMaisProxima.position - transform.position;
         
         // Vertical velocity is zeroed first so the impulse is not added to an ongoing fall or
         // rise.
         rb.velocity = new Vector2(rb.velocity.x, 0f);
         rb.AddForce(new Vector2(dir.x * ForcaDoPulo, dir.y * ForcaDoPulo), ForceMode2D.Impulse);
 
-        // This overwrites the horizontal part of the impulse; only the vertical push survives.
-        rb.velocity = new Vector2(pulo.plataformaMaisProxima.position.x * Movimento.moveSpeed,rb.velocity.y);
+        // This overwrites the horizontal part of the impulse with the platform's offset times the
+        // chase speed; only the vertical push survives.
+        rb.velocity = new Vector2(dir.x * Movimento.moveSpeed,rb.velocity.y);
     }
     
     

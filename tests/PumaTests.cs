@@ -171,9 +171,9 @@ public class PumaTests : GameTest
     }
 
     [Fact]
-    public void ThePumaFollowsTheNearestPlatformAndJumpsWhenItTouchesOne()
+    public void ThePumaFollowsTheNearestPlatformAndJumpsTowardItWhenItTouchesOne()
     {
-        GameObject puma = Spawn(0, 0);
+        GameObject puma = Spawn(-4, -2);
         var plataformas = Part<DetectorDePlataformaPuma>(puma, "Plataformas");
         BoxCollider2D longe = Ground("chao", 3, 0);
         BoxCollider2D perto = Ground("chao", 1, -1);
@@ -189,7 +189,7 @@ public class PumaTests : GameTest
         Enter(guarda, jeff);
         Assert.Equal(new Vector3(1, -1, 0), guarda.posicaoAtual);
         Enter(guarda, puma.GetComponent<Rigidbody2D>());
-        Assert.Equal(new Vector2(5, 2), puma.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(new Vector2(25, 2), puma.GetComponent<Rigidbody2D>().velocity);
 
         Exit(plataformas, perto);
         Assert.Equal(new Vector3(3, 1, 0), plataformas.objetoPerseguidor.transform.position);
