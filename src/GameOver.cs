@@ -16,6 +16,7 @@ public class GameOver : MonoBehaviour
 
     private float volumeOriginalMenu;
     private float volumeOriginalMontanha;
+    private Coroutine fade;
 
     void Start()
     {
@@ -41,12 +42,14 @@ public class GameOver : MonoBehaviour
             Debug.LogWarning("Nenhum objeto com a tag 'musica' foi encontrado na cena.");
         }
 
-        StartCoroutine(FadeOutMusic()); // Diminui o volume da musica da montanha no coverout
+        fade = StartCoroutine(FadeOutMusic()); // Diminui o volume da musica da montanha no coverout
     }
 
 
     public void Menu(string cena)
     {
+        // A choice ends the fade, so it cannot silence the music after the volume is restored.
+        StopCoroutine(fade);
         if (audioMontanha != null)
         {
             audioMontanha.Stop();
@@ -69,6 +72,7 @@ public class GameOver : MonoBehaviour
     }
     public void Montanha(string cena)
     {
+        StopCoroutine(fade);
 
         if (audioMenu != null)
         {

@@ -17,7 +17,7 @@ public class SceneChangeTests : GameTest
     }
 
     [Fact]
-    public void GameOverFadesTheMountainMusicAndItsButtonsSwitchMusicAndScene()
+    public void GameOverFadesTheMountainMusicAndItsButtonsEndTheFadeAndSwitchMusicAndScene()
     {
         var (_, menu, montanha) = Music();
         var tela = Add<GameOver>("GameOver");
@@ -51,6 +51,15 @@ public class SceneChangeTests : GameTest
         tela.sair();
         Assert.True(quit);
         Assert.Equal(0, PlayerPrefs.GetInt("porta"));
+
+        Host.Reset();
+        (_, _, montanha) = Music();
+        tela = Add<GameOver>("GameOver");
+        tela.painel = new GameObject("Painel");
+        Host.Run(1);
+        tela.Montanha("Montanha");
+        Host.Run(1.1f);
+        Assert.Equal(1, montanha.volume);
     }
 
     [Fact]
