@@ -10,7 +10,7 @@ public class ControleDeAudio : MonoBehaviour
 
     /// <summary>
     /// This runs every frame, so each frame finds the sliders again, resets their values from the
-    /// saved volumes and adds one more listener per slider.
+    /// saved volumes and puts back each slider's one listener.
     /// </summary>
     private void Update()
     {
@@ -35,12 +35,14 @@ public class ControleDeAudio : MonoBehaviour
                         // Assigning value fires onValueChanged for listeners already attached,
                         // which pushes the saved volume back into som.
                         musicVolumeSlider.value = audioManager.GetSavedVolume();
+                        musicVolumeSlider.onValueChanged.RemoveListener(UpdateMusicVolume);
                         musicVolumeSlider.onValueChanged.AddListener(UpdateMusicVolume);
                     }
 
                     if (sfxVolumeSlider != null)
                     {
                         sfxVolumeSlider.value = audioManager.GetEfeitoVolume();
+                        sfxVolumeSlider.onValueChanged.RemoveListener(UpdateSFXVolume);
                         sfxVolumeSlider.onValueChanged.AddListener(UpdateSFXVolume);
                     }
                 }

@@ -1,4 +1,7 @@
+using System.Collections;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
@@ -155,6 +158,12 @@ public class SceneChangeTests : GameTest
         Assert.Equal(0.8f, som.GetSavedVolume());
         Assert.Equal(0.1f, efeito.volume);
         Assert.Equal(0.1f, som.GetEfeitoVolume());
+
+        // However many frames run, each slider calls som once per change.
+        Host.Run(1);
+        FieldInfo listeners = typeof(UnityEvent<float>).GetField("calls", BindingFlags.Instance | BindingFlags.NonPublic);
+        Assert.Single((IList)listeners.GetValue(musicSlider.onValueChanged));
+        Assert.Single((IList)listeners.GetValue(effectSlider.onValueChanged));
     }
 
     [Fact]
