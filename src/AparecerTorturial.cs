@@ -62,7 +62,7 @@ public class AparecerTorturial : MonoBehaviour
     {
         // Removes one character per step; the last step sets an empty string, then hides the
         // object.
-        for (int i = message.Length; i > 0; i--)
+        for (int i = messageText.text.Length; i > 0; i--)
         {
             messageText.text = message.Substring(0, i - 1);
             yield return new WaitForSeconds(typingSpeed);

@@ -67,7 +67,7 @@ public class CaixaDeTexto : MonoBehaviour
     {
         // A 3-letter message "abc" shows "ab", "a", then "", each after a typingSpeed wait. The
         // text is hidden only once it is empty.
-        for (int i = message.Length; i > 0; i--)
+        for (int i = messageText.text.Length; i > 0; i--)
         {
             messageText.text = message.Substring(0, i - 1); // Remove uma letra por vez
             yield return new WaitForSeconds(typingSpeed); // Espera antes de remover a próxima

@@ -57,7 +57,7 @@ public class DetectorPuma : MonoBehaviour
             Vector2 jumpDirection = new Vector2(player.position.x - transform.position.x,
                                                 player.position.y - transform.position.y).normalized;
 
-            if (movimento.noChao && Mathf.Abs(jumpDirection.x) <= detectionRange)
+            if (movimento.noChao && Mathf.Abs(player.position.x - transform.position.x) <= detectionRange)
             {
                 // Inicia o pulo após um curto delay
                 StartCoroutine(JumpWithDelay(jumpDirection));

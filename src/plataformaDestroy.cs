@@ -21,6 +21,7 @@ public class plataformaDestroy : MonoBehaviour
 
     private AudioSource audio;
     private Vector3 posicaoInicial;
+    private Coroutine balanco;
 
     void Start()
     {
@@ -63,7 +64,7 @@ public class plataformaDestroy : MonoBehaviour
             if (!playerPisou)
             {
                 playerPisou = true; // Marca que a plataforma foi pisada
-                StartCoroutine(MoverPlataforma());
+                balanco = StartCoroutine(MoverPlataforma());
                 StartCoroutine(DestoiDepois());
             }
         }
@@ -73,7 +74,7 @@ public class plataformaDestroy : MonoBehaviour
     {
         float tempo = 0;
 
-        // Only stops when podeDestruir becomes false, so it keeps swaying after reactivation too.
+        // Stops when the platform is reactivated, or when podeDestruir becomes false.
         while (true) // Movimento leve constante
         {
             // Sway of ±0.4 units with a period of about 2π/0.8 ≈ 7.9 seconds.
@@ -96,6 +97,7 @@ public class plataformaDestroy : MonoBehaviour
     void ReativarPlataforma()
     {
         plataforma.SetActive(true);
+        StopCoroutine(balanco);
         // Resets the sway offset so the next step starts from the original spot.
         transform.position = posicaoInicial;
         playerPisou = false; // Reseta o estado para permitir nova destruição

@@ -24,8 +24,8 @@ public class transicao : MonoBehaviour
     // Detecta colisões com outros objetos.
     void OnTriggerEnter2D(Collider2D other)
     {
-        // Each entry into the trigger starts its own fade and load coroutine.
-        if (other.gameObject.tag == "Player") // Verifica se o objeto que colidiu é o jogador.
+        // An active panel means the transition has started, so a second entry starts none.
+        if (other.gameObject.tag == "Player" && !painel.activeSelf) // Verifica se o objeto que colidiu é o jogador.
         {
             animacao.SetTrigger("EfeitoFade"); // Aciona o efeito de fade na animação.
             painel.SetActive(true); // Ativa o painel de transição.

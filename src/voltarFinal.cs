@@ -116,7 +116,7 @@ public class voltarFinal : MonoBehaviour
     // Metóto que será executado quando o player entrar na área.
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && !painel.activeSelf)
         {
             VerificarRecorde();
             ZerarPontuacaoAtual();
