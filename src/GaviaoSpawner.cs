@@ -52,8 +52,9 @@ public class GaviaoSpawner : MonoBehaviour
                 // A prefab cannot hold the scene's player, so each new hawk gets it here.
                 inimigoAtual.GetComponent<Gaviao>().player = player;
                 inimigoAtual.GetComponentInChildren<DetectorGaviao>().player = player;
-                inimigoAtual.GetComponent<ataqueGaviao>().movimentoPlayer = player.GetComponent<movimentoPlayer>();
-                inimigoAtual.GetComponent<ataqueGaviao>().jeff = player.GetComponent<Animator>();
+                ataqueGaviao ataque = inimigoAtual.GetComponent<ataqueGaviao>();
+                ataque.movimentoPlayer = player.GetComponent<movimentoPlayer>();
+                ataque.jeff = player.GetComponent<Animator>();
             }
         }
     }
