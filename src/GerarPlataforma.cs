@@ -47,7 +47,7 @@ public class GerarPlataforma : MonoBehaviour
         // Too close to an earlier platform on this side means the spawn is skipped, not retried.
         if (VerificarColisao(plataformasGeradasDireita, posicaoPlataformaDireita))
         {
-            Transform plataformaTransform = Instantiate(plataformasDireita[escolha], posicaoPlataformaDireita, Quaternion.identity).transform;
+            Instantiate(plataformasDireita[escolha], posicaoPlataformaDireita, Quaternion.identity);
             // Positions are only added, so later checks loop over every platform ever spawned on
             // this side.
             plataformasGeradasDireita.Add(posicaoPlataformaDireita);
@@ -63,7 +63,7 @@ public class GerarPlataforma : MonoBehaviour
 
         if (VerificarColisao(plataformasGeradasEsquerda, posicaoPlataformaEsquerda))
         {
-            Transform plataformaTransform = Instantiate(plataformasEsquerda[escolha], posicaoPlataformaEsquerda, Quaternion.identity).transform;
+            Instantiate(plataformasEsquerda[escolha], posicaoPlataformaEsquerda, Quaternion.identity);
             plataformasGeradasEsquerda.Add(posicaoPlataformaEsquerda);
         }
     }
