@@ -36,18 +36,18 @@ public class GaviaoSpawner : MonoBehaviour
              
                 // The integer overload returns 0, 1 or 2, so the left side wins about two times in
                 // three.
-                float x = Random.Range(0,3);
-                float x1= 0f;
+                float lado = Random.Range(0,3);
+                float x= 0f;
                 
-                if (x <= 1)
+                if (lado <= 1)
                 {
-                    x1 = posicaoInicialInimigoEsquerda;
+                    x = posicaoInicialInimigoEsquerda;
                 }
                 else
                 {
-                    x1 = posicaoInicialInimigoDireita;
+                    x = posicaoInicialInimigoDireita;
                 }
-                startPos = new Vector3(x1, y, 0);
+                startPos = new Vector3(x, y, 0);
                 inimigoAtual = Instantiate(gaviao, startPos, Quaternion.identity);
                 // A prefab cannot hold the scene's player, so each new hawk gets it here.
                 inimigoAtual.GetComponent<Gaviao>().player = player;

@@ -54,9 +54,9 @@ public class PlataformaDireita : MonoBehaviour
             distanciaEntrePlataformas = Random.Range(distanciaMin, distanciaMax);//Intervalo de distancia entre plataformas
             selecionePlataforma = Random.Range(0, asPlataformas.Length);//Pegando o numero aleatorio do vetor de plataformas
             
-            float l = 4.7f;
-            float r =  8f;
-            larguraMudou = Random.Range(l,r); //Nova posição de X
+            float minX = 4.7f;
+            float maxX =  8f;
+            larguraMudou = Random.Range(minX,maxX); //Nova posição de X
             
             // The prefab's width is added as vertical spacing; for example width 2 with gap 1.5
             // lifts the spawner 3.5.
