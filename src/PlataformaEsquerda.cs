@@ -27,7 +27,7 @@ public class PlataformaEsquerda : MonoBehaviour
 
         for (int i = 0; i < plataformasPrefabs.Length; i++)
         {
-            largurasDasPlataformas[i] = plataformasPrefabs[i].GetComponent<BoxCollider2D>().size.x;;
+            largurasDasPlataformas[i] = plataformasPrefabs[i].GetComponent<BoxCollider2D>().size.x;
         }
     }
 

@@ -25,7 +25,6 @@ public class movimentacaoDePersonagem2 : MonoBehaviour
 
     //Pulos
     private int puloDuplo; //Hoouver colisão recebe +1. Hover q. Vlr 1, o gato pode pular novamente.
-    [SerializeField]
 
     void Start()
     {
