@@ -30,7 +30,7 @@ public class JaFaleiComCron : MonoBehaviour
 
             if(textoDeInteracao != null)
             {
-                textoDeInteracao.SetActive(true); // ✅ Ativando o texto de aviso
+                textoDeInteracao.SetActive(true); // Ativando o texto de aviso
             }
         }
         else
