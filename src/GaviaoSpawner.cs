@@ -52,7 +52,7 @@ public class GaviaoSpawner : MonoBehaviour
                 // A prefab cannot hold the scene's player, so each new hawk gets it here.
                 inimigoAtual.GetComponent<Gaviao>().player = player;
                 inimigoAtual.GetComponentInChildren<DetectorGaviao>().player = player;
-                ataqueGaviao ataque = inimigoAtual.GetComponent<ataqueGaviao>();
+                ataqueGaviao ataque = inimigoAtual.GetComponentInChildren<ataqueGaviao>();
                 ataque.movimentoPlayer = player.GetComponent<movimentoPlayer>();
                 ataque.jeff = player.GetComponent<Animator>();
             }

@@ -99,15 +99,16 @@ public class HazardTests : GameTest
         Assert.True(neve.gameObject.activeSelf);
     }
 
-    // The hawk prefab: Gaviao, the grab and MorteGaviao on the body, DetectorGaviao on a child.
-    GameObject HawkPrefab()
+    // The hawk prefab: Gaviao and MorteGaviao on the body, DetectorGaviao on a child, and the grab
+    // on the body or, with garras, on a child of its own.
+    GameObject HawkPrefab(bool garras = false)
     {
         GameObject gaviao = Prefab("Gaviao");
         var voo = Add<Gaviao>(gaviao);
         voo.player = jeff.transform;
         var animator = Add<Animator>(gaviao);
         Add<AudioSource>(gaviao);
-        var ataque = Add<ataqueGaviao>(gaviao);
+        var ataque = Add<ataqueGaviao>(garras ? Child(gaviao, "Garras") : gaviao);
         (ataque.movimentoPlayer, ataque.Gaviao, ataque.animator, ataque.jeff) = (jeff, gaviao.transform, animator, jeff.GetComponent<Animator>());
         Add<MorteGaviao>(gaviao).preso = ataque;
         var detector = Add<DetectorGaviao>(Child(gaviao, "Detector"));
@@ -122,10 +123,10 @@ public class HazardTests : GameTest
     {
         Random.InitState(5);
         var spawner = Add<GaviaoSpawner>("GaviaoSpawner");
-        spawner.gaviao = HawkPrefab();
+        spawner.gaviao = HawkPrefab(true);
         spawner.player = jeff.transform;
         // A prefab holds no scene object: the spawner hands the player to each hawk.
-        var preso = spawner.gaviao.GetComponent<ataqueGaviao>();
+        var preso = spawner.gaviao.GetComponentInChildren<ataqueGaviao>();
         (spawner.gaviao.GetComponent<Gaviao>().player, spawner.gaviao.GetComponentInChildren<DetectorGaviao>().player) = (null, null);
         (preso.movimentoPlayer, preso.jeff) = (null, null);
         spawner.transform.position = new Vector3(0, 30, 0);
@@ -155,7 +156,7 @@ public class HazardTests : GameTest
         gaviao = Assert.Single(Object.FindObjectsOfType<Gaviao>());
         Enter(gaviao.gameObject.GetComponentInChildren<DetectorGaviao>(), jeff);
         Assert.Equal(0, gaviao.movimentoDirecao);
-        Enter(gaviao.GetComponent<ataqueGaviao>(), jeff);
+        Enter(gaviao.gameObject.GetComponentInChildren<ataqueGaviao>(), jeff);
         Assert.False(jeff.enabled);
         jeff.transform.position = gaviao.transform.position;
         Host.Frame();
